@@ -40,6 +40,7 @@ public class levelUnlock : MonoBehaviour
 	{
 		audio.PlayOneShot (audiclip);
 		currentLevel = levelnum;
+		mainmenu.currentlevel = levelnum;
 
 		LoadingScreen.SetActive (true);
 
