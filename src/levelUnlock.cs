@@ -79,6 +79,8 @@ public class levelUnlock : MonoBehaviour
 	public void unlockAllLevels()
 	{
 		audio.PlayOneShot (audiclip);
+		PlayerPrefs.SetInt ("level", levels.transform.childCount - 1);
+		Start ();
 
 	}
 

@@ -39,4 +39,13 @@ public class game_tests {
 			Assert.Equal (new[] { 3 }, Shown (level));
 		Assert.Equal (game.positions[2].transform.position, game.players.transform.position);
 	}
+
+	[Fact]
+	public void UnlockAllLevelsOpensEveryLevelForGood () {
+		const string all = "levels open: 1 2 3 4 5 6 7 8 9 10 | time 1";
+		Assert.EndsWith ("levels open: 1 | time 1", host.Run ("open LevelSelect"));
+		Assert.EndsWith (all, host.Run ("unlockAllLevels"));
+		Assert.EndsWith (all, Run ("Back", "open LevelSelect"));
+		Assert.StartsWith ("Level 10 | panels: HUD Start |", host.Run ("LoadLevel 10"));
+	}
 }
