@@ -36,12 +36,12 @@ public static class host {
 		if (words.Length == 0) return;
 		var arg = words.ElementAtOrDefault (1);
 		var number = int.TryParse (arg, out var n) ? new object[] { n } : arg == null ? new object[0] : null;
-		var player = GameObject.FindGameObjectWithTag ("Player");
 		if (words[0] == "open" && panels.FirstOrDefault (p => p.name == arg) is GameObject panel)
 			panel.SetActive (true);
 		else if (words[0] == "wait" && float.TryParse (arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
 			for (int i = 0; i < Math.Round (seconds * 50); i++) Engine.Frame (0.02f);
-		else if (words[0] == "enter" && GameObject.FindGameObjectWithTag (arg) is GameObject trigger && player)
+		else if (words[0] == "enter" && GameObject.FindGameObjectWithTag (arg) is GameObject trigger
+			&& GameObject.FindGameObjectWithTag ("Player") is GameObject player)
 			foreach (var script in player.components.OfType<MonoBehaviour> ()) Engine.Call (script, "OnTriggerEnter", trigger.GetComponent<Collider> ());
 		else if (number != null && Press (words[0], number.Length) is MonoBehaviour button)
 			Engine.Call (button, words[0], number);
@@ -50,9 +50,8 @@ public static class host {
 	}
 
 	// A button press: the first shown script with a public method of that name and that many numbers.
-	static MonoBehaviour Press (string method, int count) => Engine.scene.Where (g => g.activeInHierarchy)
-		.SelectMany (g => g.components.OfType<MonoBehaviour> ()).FirstOrDefault (s => s.enabled
-			&& s.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)?.GetParameters ().Length == count);
+	static MonoBehaviour Press (string method, int count) => Engine.Scripts ().FirstOrDefault (s =>
+		s.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)?.GetParameters ().Length == count);
 
 	static string Show () {
 		var shown = string.Concat (panels.Where (p => p.activeInHierarchy).Select (p => " " + p.name));

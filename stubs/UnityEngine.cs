@@ -200,7 +200,8 @@ namespace UnityEngine {
 		static float fixedTime;
 		const float fixedStep = 0.02f;
 
-		static IEnumerable<MonoBehaviour> Scripts () => scene.ToList ().Where (g => g.activeInHierarchy)
+		// The enabled scripts on shown objects.
+		internal static IEnumerable<MonoBehaviour> Scripts () => scene.ToList ().Where (g => g.activeInHierarchy)
 			.SelectMany (g => g.components.OfType<MonoBehaviour> ()).Where (s => s && s.enabled);
 
 		// A scene asked for during the last frame loads before this frame's scripts run; statics
