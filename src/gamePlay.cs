@@ -570,6 +570,8 @@ public class gamePlay : MonoBehaviour {
 			PlayerPrefs.SetInt ("level", mainmenu.currentlevel);
 
 		}
+		// Freezes the game so fuel burn stops behind the win panel, as it does behind the fail panel.
+		Time.timeScale = 0;
 
 	}
 

@@ -134,6 +134,7 @@ public class game_tests {
 		Assert.Contains ("panels: HUD | ", shown);
 		Assert.Contains ("buttons: |", shown);
 		Assert.Contains ("panels: HUD Complete |", host.Run ("wait 0.1"));
+		Assert.Matches ("panels: HUD Complete \\|.*time 0$", host.Run ("wait 100"));
 	}
 
 	[Fact]
