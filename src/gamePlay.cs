@@ -291,6 +291,9 @@ public class gamePlay : MonoBehaviour {
 
 	public void WatertoDrop ()
 	{
+		// A drop still falling is destroyed first, as the destruct calls find only the newest; the
+		// fire is left for destructWater to put out.
+		if (watertodrop) { myCamera.transform.parent = null; Destroy (watertodrop); }
 		Water.transform.position = foodInstatntiatePoint.transform.position;
 		watertodrop = Instantiate (Water, foodInstatntiatePoint.transform.position, Water.transform.rotation) as GameObject;
 		// The camera is parented to the dropped item so it follows it down; the destruct call two
@@ -303,6 +306,7 @@ public class gamePlay : MonoBehaviour {
 	}
 	public void FoodtoDrop ()
 	{
+		if (foodtodrop) destructFlour ();
 		Flour.transform.position = foodInstatntiatePoint.transform.position;
 		foodtodrop = Instantiate (Flour, foodInstatntiatePoint.transform.position, foodInstatntiatePoint.transform.rotation) as GameObject;
 		myCamera.transform.parent = foodtodrop.transform;
@@ -421,6 +425,7 @@ public class gamePlay : MonoBehaviour {
 
 	public void MeattoDrop ()
 	{
+		if (meattodrop) destructMeat ();
 		Meat.transform.position = foodInstatntiatePoint.transform.position;
 		meattodrop = Instantiate (Meat, foodInstatntiatePoint.transform.position, foodInstatntiatePoint.transform.rotation) as GameObject;
 		myCamera.transform.parent = meattodrop.transform;
