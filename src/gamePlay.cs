@@ -109,7 +109,7 @@ public class gamePlay : MonoBehaviour {
 
 		ADManager.HideBannerNative ();
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		coins=0;
 

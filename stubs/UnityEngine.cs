@@ -167,6 +167,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Application {
 		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel (int index) => Engine.pending = index;
